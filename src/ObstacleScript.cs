@@ -1,0 +1,38 @@
+using UnityEngine;
+
+public class ObstacleScript : MonoBehaviour {
+	Vector3 mvecPlayerPos;
+
+	void OnTriggerEnter(Collider col)
+	{
+		if(col.gameObject.name == "Black" || col.gameObject.name == "White" )
+		{
+			mvecPlayerPos=col.gameObject.transform.position;
+			float iLifeOrb=col.gameObject.GetComponent<ProgrssbarScript>()._Completion;
+			float iLifeOrbEmpty=1-iLifeOrb;
+			gameObject.collider.enabled = false;
+
+			if(iLifeOrb>=0.9f)
+			{
+				col.gameObject.transform.parent.transform.parent.GetComponent<PlayerScript>().PlayerExplode(1,col.gameObject.transform.position);
+			}
+			else if(iLifeOrbEmpty>=0.9f)
+			{
+				col.gameObject.transform.parent.transform.parent.GetComponent<PlayerScript>().PlayerExplode(2,col.gameObject.transform.position);
+			}
+			else
+			{
+				col.gameObject.transform.parent.transform.parent.GetComponent<PlayerScript>().PlayerExplode(3,col.gameObject.transform.position);
+			}
+
+			col.gameObject.transform.parent.transform.parent.GetComponent<PlayerScript>().OnSaveMe();
+		}
+	}
+
+
+
+
+
+
+
+}
