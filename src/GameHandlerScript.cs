@@ -203,11 +203,9 @@ public class GameHandlerScript : MonoBehaviour {
 		float fSpeed = mBgController.GetComponent<BGControllerScript>()._fSpeed;
 		fSpeed /= 1.1f;
 		if(fSpeed < 7.5f) fSpeed = 7.5f;
-		mBgController.GetComponent<BGControllerScript>()._fSpeed = fSpeed;
 		
 		// Tears down and rebuilds like a restart, but the run timer in GameMenuScript is not
-		// reset. The speed does not carry over into the new controller, which starts from its own
-		// prefab _fSpeed.
+		// reset, and the new controller goes on at the reduced speed.
 		mPlayer.GetComponent<PlayerScript>().OnRestartBtnClick();
 		mBgController.GetComponent<BGControllerScript>().OnRestartBtnClick();
 		Unload();
@@ -219,6 +217,7 @@ public class GameHandlerScript : MonoBehaviour {
 		mBgController = (GameObject)GameObject.Instantiate(_goBGControllerPrefab,
 			_goBGControllerPrefab.transform.position, 
 			_goBGControllerPrefab.transform.rotation);
+		mBgController.GetComponent<BGControllerScript>()._fSpeed = fSpeed;
 		
 		mBgController.GetComponent<BGControllerScript>().Load();
 		mBgController.GetComponent<BGControllerScript>()._goPlayer =  mPlayer;

@@ -294,9 +294,7 @@ public class GameMenuScript : MonoBehaviour {
 		int temp = (int)mfTimeSeconds;
 		if(temp == 60){
 			mfTimeSeconds = 0;
-			// At the rollover, temp briefly holds the old minute count, so the seconds label shows
-			// that value for this frame.
-			temp = (int)mfTimeMinutes;
+			temp = 0;
 			mfTimeMinutes+=1;
 		}
 		
