@@ -55,10 +55,11 @@ public static class GameplayScene {
 
 		PlayerScript player = Make("Player", sPrefabs, 0, -3, 1, 1).AddComponent<PlayerScript>();
 		GameObject pair = Make("Pair", player.gameObject, 0, 0, 1, 1);
-		Sprite("White", pair, -1, 0, 0.6f, 0.6f).AddComponent<Collider>();
-		Sprite("Black", pair, 1, 0, 0.6f, 0.6f).AddComponent<Collider>();
-		pair.transform.Find("White").gameObject.AddComponent<ProgrssbarScript>();
-		pair.transform.Find("Black").gameObject.AddComponent<ProgrssbarScript>();
+		foreach (string name in new[] { "White", "Black" }) {
+			GameObject orb = Sprite(name, pair, name == "White" ? -1 : 1, 0, 0.6f, 0.6f);
+			orb.AddComponent<Collider>();
+			orb.AddComponent<ProgrssbarScript>();
+		}
 		player._goBlastPrefabs = new GameObject[] {
 			Sprite("BlastFull", sPrefabs, 0, 0, 1.5f, 1.5f), Sprite("BlastEmpty", sPrefabs, 0, 0, 1.5f, 1.5f), Sprite("BlastHalf", sPrefabs, 0, 0, 1.5f, 1.5f) };
 		MainMenuScript mainMenu = Make("MainMenu", sPrefabs, 0, 2, 1, 1).AddComponent<MainMenuScript>();

@@ -42,7 +42,7 @@ public class GUIItemsManager : MonoBehaviour {
 	}
 
 	// Plays the exit; once it has ended, OnExitAnimationCompleted runs, then done.
-	public void Exit(CCallFunc.CallBack done) {
+	internal void Exit(CCallFunc.CallBack done) {
 		meState = eGUI_ITEMS_MANAGER_STATE.EXIT;
 		mExitDone = done;
 		Animate(new Vector3(0, 0, mvScale.z), ExitDone);
