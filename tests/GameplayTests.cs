@@ -38,12 +38,13 @@ public class GameplayTests : IDisposable {
 		Host.Run(0.5f);
 	}
 
-	// Plays until the pause button shows, then turns the pair across the first obstacle's path.
-	static void PlayIntoObstacle() {
-		Tap("BtnPlay", 3.2f);
+	// Turns the pair upright, across the obstacle's path, and plays on until it hits.
+	static void TurnIntoObstacle() {
 		Host.Hold(0.3f);
 		Host.Run(1.5f);
 	}
+
+	int Sounds() { return mLog.ToString().Split("PlayClipAtPoint").Length; }
 
 	[Fact]
 	public void LaunchStartsWithNoLivesOnTheMenuAndStoredMusicOffStopsTheMusic() {
@@ -93,23 +94,22 @@ public class GameplayTests : IDisposable {
 		PlayerPrefs.SetString("LifeCount", "1");
 		Tap("BtnPlay", 3.2f);
 		Handler().getBGControllerObj().GetComponent<BGControllerScript>()._fSpeed = 11;
-		Host.Hold(0.3f);
-		Host.Run(1.5f);
+		TurnIntoObstacle();
 		Assert.True(Shows("SaveMePop(Clone)"));
 		Tap("BtnSaveMe");
 		Assert.False(Shows("SaveMePop(Clone)"));
 		Assert.Equal(0, PlayerPrefs.GetInt("LifeCountInt"));
 		Assert.InRange(Handler().getBGControllerObj().GetComponent<BGControllerScript>()._fSpeed, 10f, 10.1f);
 		Host.Run(3);
-		Host.Hold(0.3f);
-		Host.Run(1.5f);
+		TurnIntoObstacle();
 		Tap("BtnSaveMe");
 		Assert.True(Shows("BuyPopUp(Clone)"));
 	}
 
 	[Fact]
 	public void SaveMeRunningOutEndsTheRunStoringOnlyABetterTime() {
-		PlayIntoObstacle();
+		Tap("BtnPlay", 3.2f);
+		TurnIntoObstacle();
 		Host.Run(4);
 		Assert.True(Shows("GameOverPopUp(Clone)"));
 		Assert.Equal(1, PlayerPrefs.GetInt("BestTime"));
@@ -117,8 +117,8 @@ public class GameplayTests : IDisposable {
 		Assert.Contains("REQ_LOG_SCORE 1_1", mLog.ToString());
 		PlayerPrefs.SetInt("BestTime", 50);
 		Tap("BtnRestart", 3.5f);
-		Host.Hold(0.3f);
-		Host.Run(5.5f);
+		TurnIntoObstacle();
+		Host.Run(4);
 		Assert.True(Shows("GameOverPopUp(Clone)"));
 		Assert.Equal(50, PlayerPrefs.GetInt("BestTime"));
 		Tap("BtnHome");
@@ -154,14 +154,14 @@ public class GameplayTests : IDisposable {
 		Assert.True(Camera.mainCamera.audio.isPlaying);
 		Tap("BtnSfxOn");
 		Assert.Equal(1, PlayerPrefs.GetInt("Sfx"));
-		int sounds = mLog.ToString().Split("PlayClipAtPoint").Length;
+		int sounds = Sounds();
 		Tap("BtnCredits");
 		Tap("BtnBack");
 		Assert.True(Shows("OptionScreen(Clone)"));
 		Tap("BtnSfxOff");
-		Assert.Equal(sounds, mLog.ToString().Split("PlayClipAtPoint").Length);
+		Assert.Equal(sounds, Sounds());
 		Tap("BtnBack");
-		Assert.Equal(sounds + 1, mLog.ToString().Split("PlayClipAtPoint").Length);
+		Assert.Equal(sounds + 1, Sounds());
 		Assert.False(Shows("OptionScreen(Clone)"));
 		Assert.True(Shows("BtnPlay"));
 	}
@@ -187,8 +187,7 @@ public class GameplayTests : IDisposable {
 		Host.Run(0.6f);
 		Assert.True(Shows("PausePop(Clone)"));
 		Tap("BtnResume");
-		Host.Hold(0.3f);
-		Host.Run(1.5f);
+		TurnIntoObstacle();
 		Host.Press(KeyCode.Escape);
 		Host.Run(0.6f);
 		Assert.True(Shows("GameOverPopUp(Clone)"));
