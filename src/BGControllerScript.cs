@@ -99,6 +99,7 @@ public class BGControllerScript : MonoBehaviour {
 		if(mgoBGTree)Destroy(mgoBGTree);
 		if(mgoBGTreeW)Destroy(mgoBGTreeW);
 		if(mgoPatternManager)Destroy(mgoPatternManager);
+		if(mactionObj)Destroy(mactionObj);
 	}
 	
 	// Update is called once per frame
@@ -138,6 +139,8 @@ public class BGControllerScript : MonoBehaviour {
 	}
 	
 	public void OnResumeBtnClick(){
+		// Resuming during the 3 second delay leaves everything paused until LoadGame.
+		if(mgoPatternManager==null) return;
 		mbPause = false;
 		mgoBG.GetComponent<ParallaxBgScr>().OnResumeBtnClick();
 		mgoBGTree.GetComponent<ParallaxBgScr>().OnResumeBtnClick();

@@ -12,8 +12,9 @@ public class OrbScript : MonoBehaviour {
 
 	void OnTriggerEnter(Collider col)
 	{
-		if(col.gameObject.name == "Black" || col.gameObject.name == "White" )
+		if((col.gameObject.name == "Black" || col.gameObject.name == "White") && gameObject.collider.enabled)
 		{
+			gameObject.collider.enabled = false;
 
 			if(_eOrbType==0)
 			{
