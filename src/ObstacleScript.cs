@@ -8,15 +8,15 @@ public class ObstacleScript : MonoBehaviour {
 		if(col.gameObject.name == "Black" || col.gameObject.name == "White" )
 		{
 			mvecPlayerPos=col.gameObject.transform.position;
-			float iLifeOrb=col.gameObject.GetComponent<ProgrssbarScript>()._Completion;
-			float iLifeOrbEmpty=1-iLifeOrb;
+			float fLifeOrb=col.gameObject.GetComponent<ProgrssbarScript>()._Completion;
+			float fLifeOrbEmpty=1-fLifeOrb;
 			gameObject.collider.enabled = false;
 
-			if(iLifeOrb>=0.9f)
+			if(fLifeOrb>=0.9f)
 			{
 				col.gameObject.transform.parent.transform.parent.GetComponent<PlayerScript>().PlayerExplode(1,col.gameObject.transform.position);
 			}
-			else if(iLifeOrbEmpty>=0.9f)
+			else if(fLifeOrbEmpty>=0.9f)
 			{
 				col.gameObject.transform.parent.transform.parent.GetComponent<PlayerScript>().PlayerExplode(2,col.gameObject.transform.position);
 			}
