@@ -18,7 +18,7 @@ public class LifeScript : MonoBehaviour {
 
 			if (gameObject.collider.enabled)
 			{
-				if (_eOrbType == 0) 
+				if (_eOrbType == Lifetype.White) 
 				{
 					ExplodeOrb (0);
 				}

@@ -16,7 +16,7 @@ public class OrbScript : MonoBehaviour {
 		{
 			gameObject.collider.enabled = false;
 
-			if(_eOrbType==0)
+			if(_eOrbType==Orbtype.White)
 			{
 				ExplodeOrb(0);
 				col.gameObject.transform.parent.transform.parent.GetComponent<PlayerScript>().SetLifeVal(0,0.1f);
