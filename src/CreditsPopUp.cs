@@ -32,7 +32,7 @@ public class CreditsPopUp : GUIItemsManager {
 			}
 
 			_screenManager.LoadScreen("OptionScreen");
-			callBack =new callBackDelegate(PausePop);
+			callBack =new callBackDelegate(OnBackBtnClick);
 		}
 	
 
@@ -43,7 +43,7 @@ public class CreditsPopUp : GUIItemsManager {
 		callBack();
 	}
 
-	void PausePop()
+	void OnBackBtnClick()
 	{
 
 
